@@ -1,9 +1,9 @@
 using System.Collections.Generic;
 using UnityEngine;
-using CubeGames;
-using CubeGames.FX;
-using CubeGames.UI;
-using CubeGames.Actions;
+using QuadaNia;
+using QuadaNia.FX;
+using QuadaNia.UI;
+using QuadaNia.Actions;
 
 /// <summary>
 /// Drives one drill run: descend a lane until depth or energy runs out, rise, shift to the next of

@@ -1,6 +1,6 @@
 using UnityEngine;
-using CubeGames;
-using CubeGames.Actions;
+using QuadaNia;
+using QuadaNia.Actions;
 
 /// <summary>
 /// Visual skin of the drill bit; Initialize must run first, since the emission modules are cached

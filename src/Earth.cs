@@ -1,6 +1,6 @@
 using System.Collections.Generic;
 using UnityEngine;
-using CubeGames;
+using QuadaNia;
 
 /// <summary>
 /// LevelController reads Land row by row, three blocks per row.

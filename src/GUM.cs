@@ -30,7 +30,7 @@ public class GUM {
 		for (int i = 0; i < GDD.GameData.GameItems.Count; i++) {
 			// Ownership is stored as catalogue index, so reordering GameItems changes what the
 			// player owns.
-			if (GDD.GameData.GameItems [i].Currency == Currency.Free && !GDD.PlayerData.ItemPurchases.Contains (i))
+			if (GDD.GameData.GameItems [i].Currency == CurrencyType.Free && !GDD.PlayerData.ItemPurchases.Contains (i))
 				GDD.PlayerData.ItemPurchases.Add (i);
 		}
 	}

@@ -19,7 +19,7 @@ public class GameHandler : GameBase
     [SerializeField] private UpgradeCenter upgradeCenter;
     [SerializeField] private SkinStoreControl skinStore;
     [SerializeField] private AchievementCenter achievementCenter;
-    [SerializeField] private ScreenBase interfaceControl;
+    [SerializeField] private ScreenUI interfaceControl;
     [SerializeField] private ScoreScreen scoreScreen;
     [SerializeField] private ProgressionTracker progression;
     [SerializeField] private Visualizer visualizer;

@@ -1,4 +1,4 @@
-using CubeGames.UI;
+using QuadaNia.UI;
 using UnityEngine;
 using UnityEngine.UI;
 using UnityEngine.Purchasing;

@@ -1,6 +1,6 @@
 using System.Collections.Generic;
 using UnityEngine;
-using CubeGames.Helpers;
+using QuadaNia.Helpers;
 using System;
 public class LevelController : MonoBehaviour
 {

@@ -1,6 +1,6 @@
 using UnityEngine;
 using UnityEngine.EventSystems;
-using CubeGames;
+using QuadaNia;
 
 public class PlayerInteraction : MonoBehaviour
 {

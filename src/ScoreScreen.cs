@@ -1,4 +1,3 @@
-using QuadaNia.Tutorial;
 using QuadaNia.UI;
 using QuadaNia.UI.Interactions;
 using System.Collections;

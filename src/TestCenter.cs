@@ -1,4 +1,4 @@
-using CubeGames;
+using QuadaNia;
 using UnityEngine;
 using UnityEngine.UI;
 

@@ -1,8 +1,8 @@
 using System.Collections.Generic;
 using UnityEngine;
 using UnityEngine.UI;
-using CubeGames;
-using CubeGames.UI;
+using QuadaNia;
+using QuadaNia.UI;
 
 /// <summary>
 /// Upgrade panel for three upgrades: 0 energy, 1 depth, 2 offline earnings, matching the order of

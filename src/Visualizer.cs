@@ -1,7 +1,6 @@
 using UnityEngine;
 
 using System.Collections.Generic;
-using QuadaNia.AssetManagement;
 
 /// <summary>
 /// Asset lists. OrePortraits is indexed by the ore type cast to int.

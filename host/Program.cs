@@ -1,0 +1,139 @@
+using System;
+using System.IO;
+using System.Reflection;
+using QuadaNia;
+using UnityEngine;
+using UnityEngine.UI;
+
+namespace Host
+{
+    /// <summary>
+    /// Unity's part of starting the game: builds the scene, lets the loop start GameHandler, prints
+    /// the screen, then reads commands, one a line, from standard input.
+    /// </summary>
+    public static class Program
+    {
+        public static int Main(string[] args)
+        {
+            string dataPath = args.Length > 0 ? args[0]
+                : Environment.GetEnvironmentVariable("DRILL_DATA") ?? Path.Combine(Path.GetTempPath(), "drill-data");
+            Scene.Build(dataPath);
+            PlayerLoop.Frame();
+            Console.Write(Screen());
+            string line;
+            while ((line = Console.ReadLine()) != null)
+            {
+                Console.WriteLine("> " + line);
+                string output = Execute(line);
+                Console.Write(output);
+                if (line.Trim() == "quit")
+                {
+                    break;
+                }
+            }
+            return 0;
+        }
+
+        /// <summary>
+        /// Runs one command and returns what it prints.
+        /// </summary>
+        public static string Execute(string line)
+        {
+            string[] words = line.Trim().Split(' ', StringSplitOptions.RemoveEmptyEntries);
+            if (words.Length == 0)
+            {
+                return "";
+            }
+            switch (words[0])
+            {
+                case "press":
+                    return press(words[1], words.Length > 2 ? new object[] { int.Parse(words[2]) } : new object[0]);
+                case "tap":
+                    GameObject target = GameObject.All.Find(go => go.name == words[1] && go.activeInHierarchy);
+                    if (target == null)
+                    {
+                        return "no active object " + words[1] + "\n";
+                    }
+                    Input.SetMouseButtonDown(GAME.CAMERA_CONTROL.Camera.WorldToScreenPoint(target.transform.position));
+                    PlayerLoop.Frame();
+                    return "";
+                case "wait":
+                    PlayerLoop.Run(float.Parse(words[1], System.Globalization.CultureInfo.InvariantCulture));
+                    return "";
+                case "pause":
+                case "resume":
+                    PlayerLoop.SendToAll("OnApplicationPause", words[0] == "pause");
+                    PlayerLoop.Frame();
+                    return "";
+                case "quit":
+                    PlayerLoop.SendToAll("OnApplicationQuit");
+                    return "";
+                case "show":
+                    return Screen();
+            }
+            return "unknown command " + words[0] + "\n";
+        }
+
+        /// <summary>
+        /// Calls a public method as a button's onClick or an animation event does:
+        /// Component[#n].Method, where #n picks the n-th such component (from 0).
+        /// </summary>
+        private static string press(string target, object[] args)
+        {
+            string[] parts = target.Split('.');
+            string[] typeAndIndex = parts[0].Split('#');
+            int index = typeAndIndex.Length > 1 ? int.Parse(typeAndIndex[1]) : 0;
+            Component component = null;
+            foreach (GameObject go in GameObject.All)
+            {
+                foreach (MonoBehaviour b in go.GetComponents<MonoBehaviour>())
+                {
+                    if (b.GetType().Name == typeAndIndex[0] && index-- == 0)
+                    {
+                        component = b;
+                    }
+                }
+            }
+            MethodInfo method = component == null ? null : Array.Find(component.GetType().GetMethods(),
+                m => m.Name == parts[1] && m.GetParameters().Length == args.Length);
+            if (method == null)
+            {
+                return "nothing to press: " + target + "\n";
+            }
+            try
+            {
+                method.Invoke(component, args);
+            }
+            catch (TargetInvocationException e)
+            {
+                Debug.LogException(e.InnerException);
+            }
+            return "";
+        }
+
+        /// <summary>
+        /// The game state and every active Text and TextMesh with its text.
+        /// </summary>
+        public static string Screen()
+        {
+            System.Text.StringBuilder screen = new System.Text.StringBuilder();
+            screen.AppendLine("state: " + GameBase.CurrentState);
+            foreach (GameObject go in GameObject.All)
+            {
+                Text text = go.GetComponent<Text>();
+                TextMesh mesh = go.GetComponent<TextMesh>();
+                string value = text != null ? text.text : mesh != null ? mesh.text : null;
+                if (value != null && go.activeInHierarchy)
+                {
+                    string path = go.name;
+                    for (Transform t = go.transform.parent; t != null; t = t.parent)
+                    {
+                        path = t.gameObject.name + "/" + path;
+                    }
+                    screen.AppendLine("  " + path + ": " + value.Replace("\n", " "));
+                }
+            }
+            return screen.ToString();
+        }
+    }
+}

@@ -1,0 +1,7 @@
+/// <summary>
+/// Value = index of the pool in the global ParticleLibrary.
+/// </summary>
+public enum ParticleType
+{
+    BestHint = 4
+}

@@ -1,0 +1,11 @@
+namespace QuadaNia
+{
+    public enum GameState
+    {
+        Loading,
+        Ready,
+        Game,
+        End,
+        Pause
+    }
+}

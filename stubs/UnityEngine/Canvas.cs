@@ -1,0 +1,8 @@
+// Stand-in for UnityEngine.Canvas.
+namespace UnityEngine
+{
+    public class Canvas : Behaviour
+    {
+        public Camera worldCamera;
+    }
+}

@@ -1,0 +1,7 @@
+// Stand-in for UnityEngine.ParticleSystemRenderer.
+namespace UnityEngine
+{
+    public class ParticleSystemRenderer : Renderer
+    {
+    }
+}
