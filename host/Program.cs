@@ -75,8 +75,9 @@ namespace Host
         }
 
         /// <summary>
-        /// Calls a public method as a button's onClick or an animation event does:
-        /// Component[#n].Method, where #n picks the n-th such component (from 0).
+        /// Calls a public method as a button's onClick or an animation event does, in a frame:
+        /// Component[#n].Method, where #n picks the n-th such component (from 0), counting only
+        /// those on show when any is.
         /// </summary>
         private static string press(string target, object[] args)
         {
@@ -84,7 +85,8 @@ namespace Host
             string[] typeAndIndex = parts[0].Split('#');
             int index = typeAndIndex.Length > 1 ? int.Parse(typeAndIndex[1]) : 0;
             Component component = null;
-            foreach (GameObject go in GameObject.All)
+            bool onShow = GameObject.All.Exists(o => o.activeInHierarchy && hasComponent(o, typeAndIndex[0]));
+            foreach (GameObject go in GameObject.All.FindAll(o => o.activeInHierarchy || !onShow))
             {
                 foreach (MonoBehaviour b in go.GetComponents<MonoBehaviour>())
                 {
@@ -108,7 +110,13 @@ namespace Host
             {
                 Debug.LogException(e.InnerException);
             }
+            PlayerLoop.Frame();
             return "";
+        }
+
+        private static bool hasComponent(GameObject go, string typeName)
+        {
+            return Array.Exists(go.GetComponents<MonoBehaviour>(), b => b.GetType().Name == typeName);
         }
 
         /// <summary>

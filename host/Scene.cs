@@ -95,6 +95,8 @@ namespace Host
             sample((Transform)get(level, "bonusTrigger"), "BonusTrigger", new Vector3(6f, 0.2f, 1f));
             sample((Transform)get(level, "tutorSample"), "Untagged", Vector3.zero);
             sample((LandLayer)get(level, "landLayerSample"), "Untagged", Vector3.zero);
+            // The store's item is a prefab: an active template kept out of the scene.
+            UnityEngine.Object.Destroy(((Component)get(find<GameStore>(), "sampleItem")).gameObject);
             for (int i = 0; i < Rows * 5; i++)
             {
                 Block block = UnityEngine.Object.Instantiate(blockSample);
@@ -194,7 +196,7 @@ namespace Host
         /// </summary>
         private static void keepInactive(FieldInfo field, object reached)
         {
-            if (reached is Component && (field.Name.ToLower().Contains("sample") || field.Name == "scoreFxInstance"))
+            if (reached is Component && (field.Name.ToLower().Contains("sample") && field.Name != "sampleItem" || field.Name == "scoreFxInstance"))
             {
                 ((Component)reached).gameObject.SetActive(false);
             }

@@ -60,6 +60,18 @@ public abstract class Play : IDisposable
         PlayerLoop.Frame();
     }
 
+    /// <summary>
+    /// Runs frames until the run has ended (at most two minutes of game time).
+    /// </summary>
+    protected static void RunToEnd()
+    {
+        for (int i = 0; i < 7200 && QuadaNia.GameBase.CurrentState != QuadaNia.GameState.End; i++)
+        {
+            PlayerLoop.Frame();
+        }
+        Assert.Equal(QuadaNia.GameState.End, QuadaNia.GameBase.CurrentState);
+    }
+
     protected static string Run(string commands)
     {
         string output = "";

@@ -95,12 +95,11 @@ namespace UnityEngine
 
         internal void Remove()
         {
-            foreach (Transform child in transform.Children.ToArray())
+            All.Remove(this);
+            foreach (Transform child in transform.Children)
             {
                 child.gameObject.Remove();
             }
-            transform.parent = null;
-            All.Remove(this);
         }
 
         /// <summary>

@@ -32,6 +32,7 @@ namespace UnityEngine
             GameObject go = obj as GameObject;
             if (go != null)
             {
+                go.transform.parent = null;
                 go.Remove();
             }
             else if (obj is Component)
