@@ -445,6 +445,9 @@ public class Drill : MonoBehaviour
                                     neig.gameObject.SetActive(false);
                                     GAME.DESTROY_COUNT++;
                                 }
+                                // The drilled block's own ore is collected once, with the first
+                                // neighbour that has ore.
+                                if (drillingBlock.Ore.IsTaken) { continue; }
                                 drillingBlock.Ore.IsTaken = true;
                                 CollectedOres.Add(drillingBlock.Ore);
                                 GAME.GAIN += drillingBlock.Ore.Price;

@@ -67,7 +67,6 @@ namespace UnityEngine
         {
             Component c = (Component)Activator.CreateInstance(type, true);
             c.gameObject = this;
-            c.name = name;
             Components.Add(c);
             if (type == typeof(ParticleSystem))
             {
@@ -141,7 +140,6 @@ namespace UnityEngine
             {
                 Component c = (Component)Activator.CreateInstance(source.Components[i].GetType(), true);
                 c.gameObject = go;
-                c.name = source.Components[i].name;
                 go.Components.Add(c);
                 map[source.Components[i]] = c;
             }

@@ -6,8 +6,17 @@ namespace UnityEngine
     {
         private static int lastId;
 
-        public string name;
+        private string objectName;
         internal int id = ++lastId;
+
+        /// <summary>
+        /// A component's name is its object's, as in Unity.
+        /// </summary>
+        public virtual string name
+        {
+            get { return objectName; }
+            set { objectName = value; }
+        }
 
         /// <summary>
         /// Clones a GameObject tree (a component's whole object) or a Material, as Unity does.
