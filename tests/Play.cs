@@ -94,6 +94,10 @@ public abstract class Play : IDisposable
 
     public void Dispose()
     {
+        if (Directory.Exists(DataPath))
+        {
+            Directory.Delete(DataPath, true);
+        }
         Assert.Equal(0, UnityEngine.Debug.ExceptionCount);
     }
 }

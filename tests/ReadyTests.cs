@@ -182,6 +182,9 @@ public class ReadyTests : Play
         ((InputField)Field(panel, "skyInput")).text = "FF00";
         Run("press TestCenter.OnSkyColorChange");
         Assert.Equal("#FF0000FF", cam.backgroundColor.ToString());
+        ((InputField)Field(panel, "groundInput")).text = "00FF0080";
+        Run("press TestCenter.OnGroundColorChange");
+        Assert.Equal("#00FF0080", ((Material)Field(panel, "groundMat")).GetColor("_TintColor").ToString());
         ((Slider)Field(panel, "fovSlider")).value = 45.5f;
         Run("press TestCenter.OnSliderChange\npress TestCenter.AddCoin 500\npress UpgradeCenter.UpgradeEnergy");
         Assert.Equal(45.5f, cam.fieldOfView);

@@ -19,17 +19,14 @@ namespace UnityEngine
             values = new Dictionary<string, object>(source.values);
         }
 
-        public Color GetColor(string propertyName) { return get<Color>(propertyName); }
-        public void SetColor(string propertyName, Color value) { values[propertyName] = value; }
-        public Texture GetTexture(string propertyName) { return get<Texture>(propertyName); }
-        public void SetTexture(string propertyName, Texture value) { values[propertyName] = value; }
-        public float GetFloat(string propertyName) { return get<float>(propertyName); }
-        public void SetFloat(string propertyName, float value) { values[propertyName] = value; }
-
-        private T get<T>(string propertyName)
+        public Color GetColor(string propertyName)
         {
             object value;
-            return values.TryGetValue(propertyName, out value) ? (T)value : default(T);
+            return values.TryGetValue(propertyName, out value) ? (Color)value : new Color();
         }
+
+        public void SetColor(string propertyName, Color value) { values[propertyName] = value; }
+        public void SetTexture(string propertyName, Texture value) { values[propertyName] = value; }
+        public void SetFloat(string propertyName, float value) { values[propertyName] = value; }
     }
 }

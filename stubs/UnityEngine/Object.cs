@@ -49,10 +49,5 @@ namespace UnityEngine
                 ((Component)obj).gameObject.Components.Remove((Component)obj);
             }
         }
-
-        public override string ToString()
-        {
-            return name;
-        }
     }
 }

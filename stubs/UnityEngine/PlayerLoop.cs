@@ -19,7 +19,6 @@ namespace UnityEngine
         public static void Frame()
         {
             Time.deltaTime = FrameStep * Time.timeScale;
-            Time.time += Time.deltaTime;
             GameObject[] objects = GameObject.All.ToArray();
             foreach (GameObject go in objects)
             {
