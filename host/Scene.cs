@@ -59,7 +59,7 @@ namespace Host
         private static Dictionary<Type, Component> shared;
 
         /// <summary>
-        /// Builds the scene over a fresh engine, with the given persistent data folder.
+        /// Builds the scene, with the given persistent data folder.
         /// </summary>
         public static GameHandler Build(string dataPath)
         {
@@ -93,8 +93,6 @@ namespace Host
                 sample(find, "Easter", new Vector3(1.2f, 1.2f, 0.5f)).layer = 11;
             }
             sample((Transform)get(level, "bonusTrigger"), "BonusTrigger", new Vector3(6f, 0.2f, 1f));
-            sample((Transform)get(level, "tutorSample"), "Untagged", Vector3.zero);
-            sample((LandLayer)get(level, "landLayerSample"), "Untagged", Vector3.zero);
             // The store's item is a prefab: an active template kept out of the scene.
             UnityEngine.Object.Destroy(((Component)get(find<GameStore>(), "sampleItem")).gameObject);
             for (int i = 0; i < Rows * 5; i++)
@@ -203,17 +201,14 @@ namespace Host
         }
 
         /// <summary>
-        /// A sample the code clones: inactive, tagged, with a box collider of the given size.
+        /// A sample or trigger that the code places: inactive, tagged, with a box collider of the given size.
         /// </summary>
         private static GameObject sample(Component component, string tag, Vector3 colliderSize)
         {
             GameObject go = component.gameObject;
             go.SetActive(false);
             go.tag = tag;
-            if (colliderSize != Vector3.zero)
-            {
-                go.AddComponent<Collider>().size = colliderSize;
-            }
+            go.AddComponent<Collider>().size = colliderSize;
             return go;
         }
 
