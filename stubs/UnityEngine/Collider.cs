@@ -8,7 +8,7 @@ namespace UnityEngine
 
         internal bool Live
         {
-            get { return enabled && gameObject.activeInHierarchy && GameObject.All.Contains(gameObject); }
+            get { return enabled && gameObject.activeInHierarchy && !gameObject.Removed; }
         }
 
         internal bool Overlaps(Collider other)

@@ -16,6 +16,7 @@ namespace UnityEngine
         public string tag = "Untagged";
         public int layer;
         internal List<Component> Components = new List<Component>();
+        internal bool Removed;
         private bool active = true;
 
         /// <summary>
@@ -95,6 +96,7 @@ namespace UnityEngine
         internal void Remove()
         {
             All.Remove(this);
+            Removed = true;
             foreach (Transform child in transform.Children)
             {
                 child.gameObject.Remove();

@@ -35,7 +35,7 @@ namespace UnityEngine
             {
                 foreach (MonoBehaviour b in go.GetComponents<MonoBehaviour>())
                 {
-                    if (!b.Started && b.enabled && go.activeInHierarchy && GameObject.All.Contains(go))
+                    if (!b.Started && b.enabled && go.activeInHierarchy && !go.Removed)
                     {
                         b.Started = true;
                         Send(b, "Start");
