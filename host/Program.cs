@@ -57,6 +57,9 @@ namespace Host
                     Input.SetMouseButtonDown(GAME.CAMERA_CONTROL.Camera.WorldToScreenPoint(target.transform.position));
                     PlayerLoop.Frame();
                     return "";
+                case "type":
+                    string[] nameAndText = line.Trim().Split(' ', 3, StringSplitOptions.RemoveEmptyEntries);
+                    return type(words[1], nameAndText.Length > 2 ? nameAndText[2] : "");
                 case "wait":
                     PlayerLoop.Run(float.Parse(words[1], System.Globalization.CultureInfo.InvariantCulture));
                     return "";
@@ -75,9 +78,9 @@ namespace Host
         }
 
         /// <summary>
-        /// Calls a public method as a button's onClick or an animation event does, in a frame:
-        /// Component[#n].Method, where #n picks the n-th such component (from 0), counting only
-        /// those on show when any is.
+        /// Calls a public instance method as a button's onClick or an animation event does, in a
+        /// frame: Component[#n].Method, where #n picks the n-th such component (from 0), counting
+        /// only those on show when any is.
         /// </summary>
         private static string press(string target, object[] args)
         {
@@ -96,8 +99,11 @@ namespace Host
                     }
                 }
             }
-            MethodInfo method = component == null ? null : Array.Find(component.GetType().GetMethods(),
-                m => m.Name == parts[1] && m.GetParameters().Length == args.Length);
+            // Only instance methods with int parameters, as a button or an animation event calls;
+            // DisableAd is the store's purchase step, not a button.
+            MethodInfo method = component == null || component is GameHandler && parts[1] == "DisableAd" ? null
+                : Array.Find(component.GetType().GetMethods(BindingFlags.Public | BindingFlags.Instance), m => m.Name == parts[1]
+                    && m.GetParameters().Length == args.Length && Array.TrueForAll(m.GetParameters(), p => p.ParameterType == typeof(int)));
             if (method == null)
             {
                 return "nothing to press: " + target + "\n";
@@ -111,6 +117,32 @@ namespace Host
                 Debug.LogException(e.InnerException);
             }
             PlayerLoop.Frame();
+            return "";
+        }
+
+        /// <summary>
+        /// Sets the text of the object's InputField, or the value of its Slider, as typing or dragging does.
+        /// </summary>
+        private static string type(string name, string text)
+        {
+            GameObject target = GameObject.All.Find(go => go.name == name && (go.GetComponent<InputField>() != null || go.GetComponent<Slider>() != null));
+            if (target == null)
+            {
+                return "no input field or slider " + name + "\n";
+            }
+            float value;
+            if (target.GetComponent<InputField>() != null)
+            {
+                target.GetComponent<InputField>().text = text;
+            }
+            else if (float.TryParse(text, System.Globalization.NumberStyles.Float, System.Globalization.CultureInfo.InvariantCulture, out value))
+            {
+                target.GetComponent<Slider>().value = value;
+            }
+            else
+            {
+                return "not a number: " + text + "\n";
+            }
             return "";
         }
 

@@ -3,6 +3,7 @@ using System.Collections;
 using System.Collections.Generic;
 using System.Reflection;
 using QuadaNia.FX;
+using QuadaNia.UI;
 using UnityEngine;
 
 namespace Host
@@ -90,7 +91,8 @@ namespace Host
             sample(blockSample, "Block", new Vector3(1.9f, 1.9f, 1.9f));
             foreach (Interact3DObject find in (List<Interact3DObject>)get(level, "easterInteractSamples"))
             {
-                sample(find, "Easter", new Vector3(1.2f, 1.2f, 0.5f)).layer = 11;
+                // Deep enough to meet the drill's box, as the finds sit 0.5 in front of their blocks.
+                sample(find, "Easter", new Vector3(1.2f, 1.2f, 1f)).layer = 11;
             }
             sample((Transform)get(level, "bonusTrigger"), "BonusTrigger", new Vector3(6f, 0.2f, 1f));
             // The store's item is a prefab: an active template kept out of the scene.
@@ -190,11 +192,12 @@ namespace Host
         }
 
         /// <summary>
-        /// Samples and templates that the code clones stay inactive; it activates the clones.
+        /// Samples and templates that the code clones stay inactive; it activates the clones. So do
+        /// popups, which the code opens with Show.
         /// </summary>
         private static void keepInactive(FieldInfo field, object reached)
         {
-            if (reached is Component && (field.Name.ToLower().Contains("sample") && field.Name != "sampleItem" || field.Name == "scoreFxInstance"))
+            if (reached is PopupWindow || reached is Component && (field.Name.ToLower().Contains("sample") && field.Name != "sampleItem" || field.Name == "scoreFxInstance"))
             {
                 ((Component)reached).gameObject.SetActive(false);
             }

@@ -134,6 +134,8 @@ public class ReadyTests : Play
         Run("press IAPHandleDelegate.PurchaseNoAd");
         Assert.True(((PopupWindow)Field(Find<IAPHandleDelegate>(), "infoPopup")).gameObject.activeSelf);
         Run("press IAPHandleDelegate.SubmitPurchase\npress IAPHandleDelegate.RestorePurchase");
+        Assert.Equal("nothing to press: GameHandler.DisableAd\nnothing to press: AdsManager.EnablePremium\nnothing to press: IAPHandleDelegate.OnPurchaseComplete\n",
+            Run("press GameHandler.DisableAd\npress AdsManager.EnablePremium\npress IAPHandleDelegate.OnPurchaseComplete 5"));
         Assert.False(VoodooSauce.IsPremium());
         Assert.True(GAME.ADS_OTHERS_ON);
         Assert.True(((RectTransform)Field(Find<IAPHandleDelegate>(), "iapSection")).gameObject.activeSelf);
@@ -177,16 +179,11 @@ public class ReadyTests : Play
         Run("press TestCenter.PrevDrill\npress TestCenter.NextDrill");
         Assert.Equal(1, GDD.PlayerData.SelectedItemIndex);
         Camera cam = GAME.CAMERA_CONTROL.Camera;
-        ((InputField)Field(panel, "skyInput")).text = "FF0000";
-        Run("press TestCenter.OnSkyColorChange");
-        ((InputField)Field(panel, "skyInput")).text = "FF00";
-        Run("press TestCenter.OnSkyColorChange");
+        Run("type skyInput FF0000\npress TestCenter.OnSkyColorChange\ntype skyInput GG00\npress TestCenter.OnSkyColorChange");
         Assert.Equal("#FF0000FF", cam.backgroundColor.ToString());
-        ((InputField)Field(panel, "groundInput")).text = "00FF0080";
-        Run("press TestCenter.OnGroundColorChange");
+        Run("type groundInput 00FF0080\npress TestCenter.OnGroundColorChange");
         Assert.Equal("#00FF0080", ((Material)Field(panel, "groundMat")).GetColor("_TintColor").ToString());
-        ((Slider)Field(panel, "fovSlider")).value = 45.5f;
-        Run("press TestCenter.OnSliderChange\npress TestCenter.AddCoin 500\npress UpgradeCenter.UpgradeEnergy");
+        Run("type fovSlider 45.5\npress TestCenter.OnSliderChange\npress TestCenter.AddCoin 500\npress UpgradeCenter.UpgradeEnergy");
         Assert.Equal(45.5f, cam.fieldOfView);
         Assert.Contains("fovValTxt: 45", Host.Program.Screen());
         Assert.Equal(600, GDD.PlayerData.Coin);

@@ -91,6 +91,16 @@ public class RunTests : Play
         Assert.False(find.RelativeBlock.HasOre);
         Assert.False(find.gameObject.activeSelf);
         Assert.Contains("\"IsCollectDone\":true", File.ReadAllText(Path.Combine(DataPath, "player.json")));
+        // On a fresh start, the drill breaks the find's block: the find goes off show and a tap adds nothing.
+        Directory.Delete(DataPath, true);
+        Start();
+        Run("press GameHandler.Drill " + find.RelativeBlock.Index % 3 + "\nwait 2");
+        find = GameObject.All.Find(go => go.name == "EZ_1").GetComponent<Interact3DObject>();
+        Assert.Contains(find.RelativeOre, drill.CollectedOres);
+        Assert.False(find.gameObject.activeSelf);
+        long gain = GAME.GAIN;
+        Run("tap EZ_1");
+        Assert.Equal(gain, GAME.GAIN);
     }
 
     [Fact]

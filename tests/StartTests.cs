@@ -22,5 +22,6 @@ public class StartTests : Play
         Assert.True(lanes[0] + lanes[1] + lanes[2] > 0);
         Assert.Equal(System.Array.IndexOf(lanes, System.Linq.Enumerable.Max(lanes)), GAME.BEST_LANE);
         Assert.Contains("PlayerAccount/coinText/text/text: 200", Host.Program.Screen());
+        Assert.DoesNotContain(UnityEngine.GameObject.All, go => go.activeInHierarchy && go.GetComponent<QuadaNia.UI.PopupWindow>() != null);
     }
 }
