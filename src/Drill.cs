@@ -445,37 +445,38 @@ public class Drill : MonoBehaviour
                                     neig.gameObject.SetActive(false);
                                     GAME.DESTROY_COUNT++;
                                 }
-                                // The drilled block's own ore is collected once, with the first
-                                // neighbour that has ore.
-                                if (drillingBlock.Ore.IsTaken) { continue; }
-                                drillingBlock.Ore.IsTaken = true;
-                                CollectedOres.Add(drillingBlock.Ore);
-                                GAME.GAIN += drillingBlock.Ore.Price;
-                                GAME.TEXT_FX.SetTextFX(drillingBlock.transform.position - Vector3.up * .5f, drillingBlock.transform.position + Vector3.up * .25f, drillingBlock.transform.position + Vector3.up * .75f, "+" + drillingBlock.Ore.Price.ToString());
-
-                                if ((int)drillingBlock.Ore.TypeOfOre < 10)
-                                {
-                                    WorkerParticle wp = GAME.GLOB_PARTICLES[2].GetAParticle();
-                                    if (wp != null)
-                                    {
-                                        wp.IsActive = true;
-                                        ParticleSystemRenderer psr = wp.Particle.GetComponent<ParticleSystemRenderer>();
-                                        psr.material.mainTexture = GAME.VISUALIZER.OrePortraits[(int)drillingBlock.Ore.TypeOfOre];
-                                        wp.transform.position = drillingBlock.transform.position - Vector3.up * 1.15f - Vector3.forward * 1.25f;
-                                        wp.SetActive();
-                                    }
-                                }
-                                
-                                PhysicSpread3DFX spread = GAME.FX3D_PARTICLES[0].GetAParticle() as PhysicSpread3DFX;
-                                if (spread != null)
-                                {
-                                    spread.transform.position = drillingBlock.transform.position;
-                                    spread.SetFragmentMatTexture(drillingBlock.AlphaMat.Mat.mainTexture as Texture2D);
-                                    spread.SetActive();
-                                }
-                                GAME.DESTROY_COUNT++;
-                                drillingBlock.gameObject.SetActive(false);
                             }
+                        }
+                        // The drilled block's own ore is collected once, after its neighbours'.
+                        if (drillingBlock.HasOre && !drillingBlock.Ore.IsTaken)
+                        {
+                            drillingBlock.Ore.IsTaken = true;
+                            CollectedOres.Add(drillingBlock.Ore);
+                            GAME.GAIN += drillingBlock.Ore.Price;
+                            GAME.TEXT_FX.SetTextFX(drillingBlock.transform.position - Vector3.up * .5f, drillingBlock.transform.position + Vector3.up * .25f, drillingBlock.transform.position + Vector3.up * .75f, "+" + drillingBlock.Ore.Price.ToString());
+
+                            if ((int)drillingBlock.Ore.TypeOfOre < 10)
+                            {
+                                WorkerParticle wp = GAME.GLOB_PARTICLES[2].GetAParticle();
+                                if (wp != null)
+                                {
+                                    wp.IsActive = true;
+                                    ParticleSystemRenderer psr = wp.Particle.GetComponent<ParticleSystemRenderer>();
+                                    psr.material.mainTexture = GAME.VISUALIZER.OrePortraits[(int)drillingBlock.Ore.TypeOfOre];
+                                    wp.transform.position = drillingBlock.transform.position - Vector3.up * 1.15f - Vector3.forward * 1.25f;
+                                    wp.SetActive();
+                                }
+                            }
+                            
+                            PhysicSpread3DFX spread = GAME.FX3D_PARTICLES[0].GetAParticle() as PhysicSpread3DFX;
+                            if (spread != null)
+                            {
+                                spread.transform.position = drillingBlock.transform.position;
+                                spread.SetFragmentMatTexture(drillingBlock.AlphaMat.Mat.mainTexture as Texture2D);
+                                spread.SetActive();
+                            }
+                            GAME.DESTROY_COUNT++;
+                            drillingBlock.gameObject.SetActive(false);
                         }
                     }
                     else if (drillingBlock.HasOre)

@@ -443,12 +443,11 @@ public class GameHandler : GameBase
             float hour = second / 3600;
             if (second < 60) { hour = 0; }
             if (hour > 6) { hour = 6; }
+            // The exit time is cleared on every return, so gameExit can record a new one.
+            GDD.PlayerData.ExitTime = string.Empty;
             if (hour > 0)
             {
                 GAME.OFFLINE_EARNING = (long)(GDD.PlayerData.Upgrades[2].Value * hour);
-                // The exit time is cleared only when a payout is made, so gameExit can record a
-                // new one.
-                GDD.PlayerData.ExitTime = string.Empty;
                 earningPopup.Show((int)GAME.OFFLINE_EARNING);
             }
         }
@@ -517,6 +516,7 @@ public class GameHandler : GameBase
 
     protected override void setEndState()
     {
+        CurrentState = GameState.End;
         // When the game canvas is disabled the score screen is skipped and the run reloads right
         // away.
         if (TestCenter.EnabledGameCanvas)
@@ -537,8 +537,6 @@ public class GameHandler : GameBase
             }
         }
         else { Reload(); }
-
-        CurrentState = GameState.End;
     }
 
     protected override void setGameState()

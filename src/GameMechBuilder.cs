@@ -23,13 +23,14 @@ public class GameMechBuilder {
 
 			//---------------
 			BinaryFormatter _binaryFormatter = new BinaryFormatter();
-			FileStream _dataFile = File.Open(GDD.DataPath + "/gmac.dat", FileMode.OpenOrCreate, FileAccess.ReadWrite, FileShare.None);
-			_binaryFormatter.Serialize (_dataFile, _gameMech);
-			_dataFile.Close ();
+			using (FileStream _dataFile = File.Open(GDD.DataPath + "/gmac.dat", FileMode.OpenOrCreate, FileAccess.ReadWrite, FileShare.None)) {
+				_binaryFormatter.Serialize (_dataFile, _gameMech);
+			}
 
 		} catch (Exception _e) {
-			// Any failure reports false; a partly written file may remain and will be kept by the
-			// check above.
+			// Any failure reports false and removes a partly written file, so the next launch
+			// builds it again.
+			File.Delete (GDD.DataPath + "/gmac.dat");
 			return false;
 		}
 		return true;
@@ -41,10 +42,9 @@ public class GameMechBuilder {
 		// exception instead.
 		_binaryFormatter.Binder = new GameMechBinder ();
 		// Throws if the file does not exist, so BuildData should run first.
-		FileStream _datafile = File.Open (GDD.DataPath + "/gmac.dat", FileMode.Open, FileAccess.ReadWrite);
-		var _gameMech = (GameMech)_binaryFormatter.Deserialize (_datafile);
-		_datafile.Close ();
-		return _gameMech;
+		using (FileStream _datafile = File.Open (GDD.DataPath + "/gmac.dat", FileMode.Open, FileAccess.ReadWrite)) {
+			return (GameMech)_binaryFormatter.Deserialize (_datafile);
+		}
 	}
 
 	// Only lets the save file resolve to game types, simple values and generic collections.

@@ -129,6 +129,8 @@ public class GameStore : MonoBehaviour
         itemParent.sizeDelta += sizeRate;
 
         startPos2.y += posRate.y;
+        // Where the group's items start; V order starts each new column here.
+        float groupY = startPos2.y;
 
         startPos2.x = startPos.x;
 
@@ -137,6 +139,17 @@ public class GameStore : MonoBehaviour
             if (previusType != itemlist[i].Currency)
             {
                 titleIndex++;
+                // The heading goes below the group: below a partly filled row of H order, or
+                // below the full first column of V order once it has wrapped.
+                if (order == OrderType.H && stackIndex > 0)
+                {
+                    startPos2.y += posRate.y;
+                    itemParent.sizeDelta += sizeRate;
+                }
+                else if (order == OrderType.V && startPos2.x != startPos.x)
+                {
+                    startPos2.y = groupY + posRate.y * stack;
+                }
                 startPos2.x = 0f;
                 previusType = itemlist[i].Currency;
 
@@ -146,6 +159,7 @@ public class GameStore : MonoBehaviour
                 itemParent.sizeDelta += sizeRate;
 
                 startPos2.y += posRate.y;
+                groupY = startPos2.y;
                 startPos2.x = startPos.x;
 
                 // Each currency group starts a fresh row or column count.
@@ -192,14 +206,18 @@ public class GameStore : MonoBehaviour
                 {
                     stackIndex = 0;
 
-                    // Vertical order wraps back to startPos.y, the first heading's line, not the
-                    // current group's start.
-                    startPos2.y = startPos.y;
+                    // Vertical order wraps back to the current group's first item line.
+                    startPos2.y = groupY;
                     startPos2.x += posRate.x;
 
                     itemParent.sizeDelta += sizeRate;
                 }
             }
+        }
+        // The last row of H order, when partly filled, also grows the parent.
+        if (order == OrderType.H && stackIndex > 0)
+        {
+            itemParent.sizeDelta += sizeRate;
         }
     }
 

@@ -178,13 +178,13 @@ public class ScoreScreen : ScreenUI {
     }
 
     /// <summary>
-    /// Below level 5 the bar animates the gained experience in 100 equal steps. For example, 20
+    /// Below level 9 the bar animates the gained experience in 100 equal steps. For example, 20
     /// gained XP moves 0.2 per step.
     /// </summary>
     private void startProgressPhase()
     {
         level = GDD.PlayerData.Level;
-        if (level < 5)
+        if (level < 9)
         {
             currXp = (int)GDD.PlayerData.Experience;
             lvlExp = (int)GDD.PlayerData.LevelExp;

@@ -3,6 +3,7 @@ using System.Collections.Generic;
 using System.Globalization;
 using System.IO;
 using System.Linq;
+using System.Reflection;
 using QuadaNia;
 using QuadaNia.UI;
 using UnityEngine;
@@ -93,6 +94,9 @@ public class ReadyTests : Play
         GDD.PlayerData.ExitTime = hoursAgo(0.01);
         Run("resume");
         Assert.Equal(0, GAME.OFFLINE_EARNING);
+        // A quit after that return records the time of the quit.
+        Run("quit");
+        Assert.True(DateTime.Now.AddSeconds(-5) < DateTime.Parse(GDD.PlayerData.ExitTime, CultureInfo.InvariantCulture));
         GDD.PlayerData.ExitTime = hoursAgo(10);
         Run("resume");
         Assert.Equal(600, GAME.OFFLINE_EARNING);
@@ -124,6 +128,20 @@ public class ReadyTests : Play
         DrillSkin[] skins = (DrillSkin[])Field(Find<Drill>(), "drillSkins");
         Assert.True(skins[3].gameObject.activeSelf);
         Assert.False(skins[0].gameObject.activeSelf);
+        // A group's partly filled row or full column ends above the next heading.
+        GameStore store = Find<GameStore>();
+        RectTransform parent = (RectTransform)Field(store, "itemParent");
+        Text coinTitle = ((List<Text>)Field(store, "titleTexts"))[1];
+        float height = parent.sizeDelta.y;
+        store.Initialize(new List<string> { "FREE", "COIN" });
+        store.Load(GDD.GameData.GameItems.GetRange(1, 4), new List<int>(), GAME.VISUALIZER.ItemSprites, null);
+        Assert.True(coinTitle.rectTransform.anchoredPosition.y < store.StoreItems[0].Rect.anchoredPosition.y);
+        Assert.Equal(height + 4 * 250f, parent.sizeDelta.y);
+        typeof(GameStore).GetField("order", BindingFlags.Instance | BindingFlags.NonPublic).SetValue(store, OrderType.V);
+        store.Initialize(new List<string> { "FREE", "COIN" });
+        store.Load(GDD.GameData.GameItems.GetRange(0, 7), new List<int>(), GAME.VISUALIZER.ItemSprites, null);
+        Assert.True(coinTitle.rectTransform.anchoredPosition.y < store.StoreItems[2].Rect.anchoredPosition.y);
+        Assert.Equal(store.StoreItems[3].Rect.anchoredPosition.y, store.StoreItems[6].Rect.anchoredPosition.y);
     }
 
     [Fact]

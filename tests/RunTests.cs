@@ -109,12 +109,17 @@ public class RunTests : Play
         Start();
         GDD.PlayerData.Upgrades[0].Value = 500;
         GDD.PlayerData.Upgrades[1].Value = 12;
+        LevelController level = Find<LevelController>();
+        int first = GDD.PlayerData.LevelExp * 3;
+        // The drilled block of one row has no ore, and the ore of another has no neighbour with ore.
+        level.Earth[first + 1].Dissmiss();
+        level.Earth[first + 3].Dissmiss();
+        level.Earth[first + 5].Dissmiss();
+        Ore[] ores = Enumerable.Range(first, 33).Where(i => level.Earth[i].HasOre).Select(i => level.Earth[i].Ore).ToArray();
         Run("press GameHandler.Drill 1");
         RunToEnd();
         Assert.True(GAME.NEW_AREA);
-        LevelController level = Find<LevelController>();
-        int first = GDD.PlayerData.LevelExp * 3;
-        Assert.All(Enumerable.Range(first, 33), i => Assert.Contains(level.Earth[i].Ore, drill.CollectedOres));
+        Assert.All(ores, ore => Assert.Contains(ore, drill.CollectedOres));
         Assert.Equal(drill.CollectedOres.Count, drill.CollectedOres.Distinct().Count());
         Assert.Equal(drill.CollectedOres.Sum(o => o.Price), GAME.GAIN);
         Assert.Equal(13, Field(drill, "bonusBlockCount"));
