@@ -226,7 +226,7 @@ public class LevelController : MonoBehaviour
 
 			if (setPosition)
 			{
-				undependLayerCalculation();
+				createLandLayers();
 			}
 		}
 	}
@@ -269,13 +269,13 @@ public class LevelController : MonoBehaviour
 		medLuck = 0;
 		hiLuck = 0;
 		easterPlus = 0;
-		int totalLevelSum = GDD.PlayerData.Level - 1;
-		if (totalLevelSum >= 4)
-			totalLevelSum = 4;
+		int luckIndex = GDD.PlayerData.Level - 1;
+		if (luckIndex >= 4)
+			luckIndex = 4;
 
-		lowLuckMax = GDD.GameData.LowLucks[totalLevelSum];
-		medLuckMax = GDD.GameData.MedLucks[totalLevelSum];
-		hiLuckMax = GDD.GameData.HiLucks[totalLevelSum]; ;
+		lowLuckMax = GDD.GameData.LowLucks[luckIndex];
+		medLuckMax = GDD.GameData.MedLucks[luckIndex];
+		hiLuckMax = GDD.GameData.HiLucks[luckIndex];
 
 		poolChancePattern = new byte[3];
 		chancePatterns = new byte[3][];
@@ -341,7 +341,7 @@ public class LevelController : MonoBehaviour
 		int minorOrescales = 1;
 		int easterMin = 0;
 		int stageEasterMax = 0;
-		int laneIndex = 0;
+		int oreCode = 0;
 		easterPlus = 0;
 		int plusEasterVal = 0;
 
@@ -417,30 +417,30 @@ public class LevelController : MonoBehaviour
 				{
 					easterCount++;
 					// Codes range from 11 to 11 + rangeMaximum/2, capped at 15.
-					laneIndex = 11 + UnityEngine.Random.Range(0, rangeMaximum / 2 + 1);
+					oreCode = 11 + UnityEngine.Random.Range(0, rangeMaximum / 2 + 1);
 
-					if (laneIndex > maxEaster)
+					if (oreCode > maxEaster)
 					{
-						laneIndex = maxEaster;
+						oreCode = maxEaster;
 					}
 				}
 				else
 				{
-					laneIndex = UnityEngine.Random.Range(minorOrescales, rangeMaximum + 1);
+					oreCode = UnityEngine.Random.Range(minorOrescales, rangeMaximum + 1);
 					mutation = UnityEngine.Random.Range(easterMin, maxLen);
 					mutationChance = UnityEngine.Random.Range(maxLen - 57, maxLen);
 					// A mutation raises ore by up to two codes, clamped to rangeMaximum.
 					if (mutation > mutationChance)
 					{
-						laneIndex += UnityEngine.Random.Range(0, 3);
-						if (laneIndex >= rangeMaximum)
+						oreCode += UnityEngine.Random.Range(0, 3);
+						if (oreCode >= rangeMaximum)
 						{
-							laneIndex = rangeMaximum;
+							oreCode = rangeMaximum;
 						}
 					}
 				}
 
-				oreChancePattern[i] = (byte)laneIndex;
+				oreChancePattern[i] = (byte)oreCode;
 
 			}
 		}
@@ -464,7 +464,7 @@ public class LevelController : MonoBehaviour
 	/// Adds a depth label every 15 Land blocks (5 rows, 10 units). layerCount persists, so existing
 	/// labels are not duplicated. Example: label 2 reads "- 125 m" / "- 150 m" at y = -24.
 	/// </summary>
-	private void undependLayerCalculation()
+	private void createLandLayers()
 	{
 		layerCounter = 0;
 		for (int i = 0; i < Earth.Length; i++)
@@ -688,8 +688,8 @@ public class LevelController : MonoBehaviour
 		Earth[startIndex + 1].AlphaMat.SetMainTexture(GAME.VISUALIZER.BlockTexture);
 		Earth[startIndex + 2].AlphaMat.SetMainTexture(GAME.VISUALIZER.BlockTexture);
 
-		Earth.PassiveLand[(int)(GDD.PlayerData.LevelExp -1) * 2].AlphaMat.SetMainTexture(GAME.VISUALIZER.BlockTexture);
-		Earth.PassiveLand[(int)(GDD.PlayerData.LevelExp - 1) * 2+1].AlphaMat.SetMainTexture(GAME.VISUALIZER.BlockTexture);
+		Earth.PassiveLand[(GDD.PlayerData.LevelExp -1) * 2].AlphaMat.SetMainTexture(GAME.VISUALIZER.BlockTexture);
+		Earth.PassiveLand[(GDD.PlayerData.LevelExp - 1) * 2+1].AlphaMat.SetMainTexture(GAME.VISUALIZER.BlockTexture);
 		for (int i = startIndex+3; i < startIndex + 3 + 33; i++)
 		{
 			Ore ore = new Ore();
@@ -702,10 +702,8 @@ public class LevelController : MonoBehaviour
 			{
 				Earth[i].SetOre(ore);
 			}
-			catch (Exception ex)
+			catch (Exception)
 			{
-
-				string a = ex.Message;
 			}
 		}
 	}
