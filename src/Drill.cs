@@ -61,8 +61,8 @@ public class Drill : MonoBehaviour
 
     Block drillingBlock;
     Vector3 vel;
-    Vector3 t;
-    Vector3 tSide;
+    Vector3 target;
+    Vector3 targetSide;
     Vector3 pipePos;
     Vector3 pipeScale;
     Vector3 rot;
@@ -80,10 +80,10 @@ public class Drill : MonoBehaviour
     bool isMoveNext;
     bool isGameOver;
     bool isSameLane; 
-    bool isLevenEndStage;
+    bool isLevelEndStage;
     float activeHardness;
     float upSpeed;
-    int compltedLane;
+    int completedLanes;
     int bonusBlockCount;
     const float initialPower = 5.7f;
     const float initialSpeed = 3.8f;
@@ -166,7 +166,7 @@ public class Drill : MonoBehaviour
     {
         isGameOver = false;
         SpeedlineEnabled = false;
-        isLevenEndStage = false;
+        isLevelEndStage = false;
         rotator.enabled = true;
         activeSkin.DeactivateFewer();
         
@@ -213,7 +213,7 @@ public class Drill : MonoBehaviour
 
         moveAnimTarget();
 
-        compltedLane = 0;
+        completedLanes = 0;
 
         pipePos = new Vector3(0f, transform.position.y + 5.85f, 0f);
         pipeScale = new Vector3(4f, 4f, 4f);
@@ -299,7 +299,7 @@ public class Drill : MonoBehaviour
 
     void moveAnimTarget()
     {
-        t = GAME.ENTER_POINTS[StartPosIndex];
+        target = GAME.ENTER_POINTS[StartPosIndex];
     }
 
     void moveToStart()
@@ -307,12 +307,12 @@ public class Drill : MonoBehaviour
         // The rise speed grows with depth reached, so deeper lanes come back up faster.
         upSpeed = Depth;
         workingFX(false);
-        compltedLane++;
+        completedLanes++;
         isMoveUp = true;
         isMoveNext = false;
         SpeedlineEnabled = true;
 
-        if (IsBoosted || isLevenEndStage)
+        if (IsBoosted || isLevelEndStage)
         {
             activeSkin.DeactivateFewer();
         }
@@ -362,10 +362,10 @@ public class Drill : MonoBehaviour
     /// Touching the bonus trigger switches to the end stage: energy and lane limits stop applying
     /// and the run ends after 13 bonus blocks.
     /// </summary>
-    void startLevelComplation()
+    void startLevelCompletion()
     {
         GAME.NEW_AREA = true;
-        isLevenEndStage = true;
+        isLevelEndStage = true;
         Fewer();
     }
     
@@ -373,14 +373,14 @@ public class Drill : MonoBehaviour
     {
         if (isWorking)
         {
-            if (!isLevenEndStage)
+            if (!isLevelEndStage)
             {
                 // Both checks can fire in one frame; GGWP just sets the same state twice.
                 if (Energy <= 0f)
                 {
                     GGWP();
                 }
-                if (compltedLane >= 3)
+                if (completedLanes >= 3)
                 {
                     GGWP();
                 }
@@ -412,7 +412,7 @@ public class Drill : MonoBehaviour
                     }
                     // In the end stage, breaking a block also collects the ore of every untaken
                     // neighbour at its plain price, without EARN_MULT.
-                    if (isLevenEndStage)
+                    if (isLevelEndStage)
                     {
                         foreach (Block neig in drillingBlock.Neighbours)
                         {
@@ -536,7 +536,7 @@ public class Drill : MonoBehaviour
 
                     // Depth counts blocks broken in this lane; reaching MaxDepth sends the drill
                     // up to change lanes.
-                    if (!isLevenEndStage)
+                    if (!isLevelEndStage)
                     {
                         if (Depth >= MaxDepth)
                         {
@@ -553,17 +553,17 @@ public class Drill : MonoBehaviour
             {
                 // MoveTowards arrives exactly, so the equality test is reliable for switching
                 // stage.
-                transform.position = Vector3.MoveTowards(transform.position, t, (Speed*12f+upSpeed) * Time.deltaTime);
-                if (transform.position == t)
+                transform.position = Vector3.MoveTowards(transform.position, target, (Speed*12f+upSpeed) * Time.deltaTime);
+                if (transform.position == target)
                 {
                     moveToNext();
                 }
             }
             else if (isMoveNext)
             {
-                transform.position = Vector3.MoveTowards(transform.position, t, Speed*4f * Time.deltaTime);
+                transform.position = Vector3.MoveTowards(transform.position, target, Speed*4f * Time.deltaTime);
                 updateVehicle();
-                if (transform.position == t)
+                if (transform.position == target)
                 {
                     moveDown();
                 }
@@ -578,9 +578,9 @@ public class Drill : MonoBehaviour
         }
         else if (isGameOver)
         {
-            transform.position = Vector3.MoveTowards(transform.position, t, (Speed*12f+upSpeed) * Time.deltaTime);
+            transform.position = Vector3.MoveTowards(transform.position, target, (Speed*12f+upSpeed) * Time.deltaTime);
             updatePipe();
-            if (transform.position == t)
+            if (transform.position == target)
             {
                 isGameOver = false;
                 gameOver();
@@ -602,9 +602,9 @@ public class Drill : MonoBehaviour
         }
         else if (other.tag == "BonusTrigger")
         {
-            if (!isLevenEndStage)
+            if (!isLevelEndStage)
             {
-                startLevelComplation();
+                startLevelCompletion();
             }
         }
     }
