@@ -96,7 +96,6 @@ public class AdsManager : MonoBehaviour
     {
         if (VoodooSauce.IsPremium())
         {
-            string a = "ip";
         }
     }
 }

@@ -9,10 +9,10 @@ public class GUM {
         if(GDD.PlayerData.ItemPurchases == null) {
             GDD.PlayerData.SelectedItemIndex = 0;
             GDD.PlayerData.ItemPurchases = new List<int>();
-            createPlayerPuchases ();
+            createPlayerPurchases ();
         }
         else
-            createPlayerPuchases();
+            createPlayerPurchases();
 
         //--------- Player Achievements-----------------
 		if(GDD.PlayerData.Achievements == null) {
@@ -26,7 +26,7 @@ public class GUM {
 //------------------------ Private Methods and Utils Methods -------------------------------
 
 		//--------- Player Purchase-------------
-	private static void createPlayerPuchases() {
+	private static void createPlayerPurchases() {
 		for (int i = 0; i < GDD.GameData.GameItems.Count; i++) {
 			// Ownership is stored as catalogue index, so reordering GameItems changes what the
 			// player owns.

@@ -294,7 +294,7 @@ public class GameHandler : GameBase
         checkPlayerLevel();
         // Achievements read CollectedOres and DESTROY_COUNT, which are cleared further down by
         // GAME.Reset and ResetDrill.
-        refreshAchievemenets();
+        refreshAchievements();
         GAME.Reset();
 
         cameraController.transform.localEulerAngles = new Vector3(8, 0, 0);
@@ -317,7 +317,7 @@ public class GameHandler : GameBase
         setReadyState();
     }
 
-    private void refreshAchievemenets()
+    private void refreshAchievements()
     {
         int goldCount = 0;
         int diamondCount = 0;
@@ -328,8 +328,8 @@ public class GameHandler : GameBase
         }
         // Indices 0 and 5 both track best depth and 2 tracks the level; these are set as totals,
         // while 1, 3 and 4 add this run's counts.
-        achievementCenter.SetAchievementScore(0, (int)GDD.PlayerData.Best);//deep
-        achievementCenter.SetAchievementScore(5, (int)GDD.PlayerData.Best);
+        achievementCenter.SetAchievementScore(0, GDD.PlayerData.Best);//deep
+        achievementCenter.SetAchievementScore(5, GDD.PlayerData.Best);
         achievementCenter.SetAchievementScore(2, GDD.PlayerData.Level);//level
         achievementCenter.AddAchievementScore(3, GAME.DESTROY_COUNT);//diactive
         achievementCenter.AddAchievementScore(1, goldCount);
@@ -439,7 +439,7 @@ public class GameHandler : GameBase
         {
             // Absences under a minute pay nothing, and payouts are capped at 6 hours. For example,
             // 9000 s is 2.5 h, which pays 2.5 times upgrade 2.
-            float second = (float)TimeHelper.SubstractCurrent(GDD.PlayerData.ExitTime, DateType.Second);
+            float second = TimeHelper.SubstractCurrent(GDD.PlayerData.ExitTime, DateType.Second);
             float hour = second / 3600;
             if (second < 60) { hour = 0; }
             if (hour > 6) { hour = 6; }

@@ -109,12 +109,12 @@ public class GameStore : MonoBehaviour
     /// <param name="itemlist"></param>
     /// <param name="purchaseList"></param>
     /// <param name="iconlist"></param>
-    /// <param name="puchaseCallback"></param>
-    public void Load(List<GameItem> itemlist, List<int> purchaseList, List<Sprite> iconlist, Action<int> puchaseCallback)
+    /// <param name="purchaseCallback"></param>
+    public void Load(List<GameItem> itemlist, List<int> purchaseList, List<Sprite> iconlist, Action<int> purchaseCallback)
     {
         // itemlist must be non-empty and sorted by currency; each change consumes the next title
         // and title text, so those lists need one entry per group.
-        CurrencyType previusType = itemlist[0].Currency;
+        CurrencyType previousType = itemlist[0].Currency;
         Vector2 startPos2 = startPos;
         int stackIndex = 0;
         int titleIndex = 0;
@@ -136,7 +136,7 @@ public class GameStore : MonoBehaviour
 
         for (int i = 0; i < itemlist.Count; i++)
         {
-            if (previusType != itemlist[i].Currency)
+            if (previousType != itemlist[i].Currency)
             {
                 titleIndex++;
                 // The heading goes below the group: below a partly filled row of H order, or
@@ -151,7 +151,7 @@ public class GameStore : MonoBehaviour
                     startPos2.y = groupY + posRate.y * stack;
                 }
                 startPos2.x = 0f;
-                previusType = itemlist[i].Currency;
+                previousType = itemlist[i].Currency;
 
                 titleTexts[titleIndex].text = titles[titleIndex];
                 titleTexts[titleIndex].rectTransform.anchoredPosition = startPos2;
@@ -178,7 +178,7 @@ public class GameStore : MonoBehaviour
             // The store index i is passed, not the item ID, so SetPurhchaseItem must be called
             // with that index.
             store.Load(i, itemlist[i].Price, purchaseList.Contains(itemlist[i].ID), iconlist[itemlist[i].UIID]);
-            store.OnInteract = puchaseCallback;
+            store.OnInteract = purchaseCallback;
             store.Name = itemlist[i].Name;
             store.Description = itemlist[i].Desc;
             StoreItems.Add(store);

@@ -186,8 +186,8 @@ public class ScoreScreen : ScreenUI {
         level = GDD.PlayerData.Level;
         if (level < 9)
         {
-            currXp = (int)GDD.PlayerData.Experience;
-            lvlExp = (int)GDD.PlayerData.LevelExp;
+            currXp = GDD.PlayerData.Experience;
+            lvlExp = GDD.PlayerData.LevelExp;
             destXp = currXp + GAME.EXP;
             step = (destXp - currXp) / 100f;
             currVal.text = "0 m";
@@ -286,7 +286,6 @@ public class ScoreScreen : ScreenUI {
     /// </summary>
     private IEnumerator counter()
     {
-        float waitTime = 0.5f / TheDrill.CollectedOres.Count;
         foreach (Ore ore in TheDrill.CollectedOres)
         {
 

@@ -160,25 +160,25 @@ public class UpgradeCenter : MonoBehaviour
         }
     }
 
-    void onDepthReward(bool isComplate)
+    void onDepthReward(bool isComplete)
     {
-        if (isComplate)
+        if (isComplete)
         {
             upgradeDepth(1, true);
         }
     }
 
-    void onEnergyReward(bool isComplate)
+    void onEnergyReward(bool isComplete)
     {
-        if (isComplate)
+        if (isComplete)
         {
             upgradeEnergy(0, true);
         }
     }
 
-    void onOfflineReward(bool isComplate)
+    void onOfflineReward(bool isComplete)
     {
-        if (isComplate)
+        if (isComplete)
         {
             upgradeOfflineEarning(2, true);
         }
